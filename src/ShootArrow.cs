@@ -146,8 +146,8 @@ public class ShootArrow {
 
 		// Converts degrees to radians; adding 90 makes angle 0 give sin 1 and cos 0, i.e. all
 		// horizontal velocity.
-		xScale =  Mathf.Sin((aimAngle + 90)*0.017453292f);
-		yScale =  Mathf.Cos((aimAngle + 90)*0.017453292f);
+		xScale =  Mathf.Sin((aimAngle + 90)*Mathf.Deg2Rad);
+		yScale =  Mathf.Cos((aimAngle + 90)*Mathf.Deg2Rad);
 		vX = aimPower * xScale;
 		vY = aimPower * yScale;
 
