@@ -7,7 +7,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job through Main as the program joins the parts, then the rules ShootArrow rests on.
+/// The menu and the shots through Main as the program joins the parts, then the rules ShootArrow rests on.
 /// </summary>
 public class GameTests {
 	private StringWriter log = new StringWriter();
