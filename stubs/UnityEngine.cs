@@ -36,7 +36,7 @@ namespace UnityEngine {
 	}
 
 	public static class Resources {
-		public static Material Load(string path) { return new Material { name = path }; }
+		public static object Load(string path) { return new Material { name = path }; }
 	}
 
 	public static class PlayerPrefs {
